@@ -1,0 +1,46 @@
+namespace AttendanceManagement.Properties
+{
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "14.0.0.0")]
+    internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase
+    {
+        private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
+
+        public static Settings Default
+        {
+            get
+            {
+                return defaultInstance;
+            }
+        }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string HRGroupToken
+        {
+            get
+            {
+                return ((string)(this["HRGroupToken"]));
+            }
+            set
+            {
+                this["HRGroupToken"] = value;
+            }
+        }
+
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool AutomaticallyCloseUserSelectWindowUponEnterOrExit
+        {
+            get
+            {
+                return ((bool)(this["AutomaticallyCloseUserSelectWindowUponEnterOrExit"]));
+            }
+            set
+            {
+                this["AutomaticallyCloseUserSelectWindowUponEnterOrExit"] = value;
+            }
+        }
+    }
+}
