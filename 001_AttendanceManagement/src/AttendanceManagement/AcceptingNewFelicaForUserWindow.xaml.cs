@@ -47,7 +47,7 @@ namespace AttendanceManagement
             param.step2.HRGroupUserFelicaObj.HRGroupUserPID = UserData.PIDNonNull;
 
             var res = await client.CheckExistingFelicaAndInsertIfUnique(param);
-            if (res.Status == MDBaaSCommonLib.ProxyResultStatusType.SUCCEED)
+            if (res.Status == MDBaaSCommonLib.ProxyResultStatusType.OK)
             {
                 // A positive insert_id2 means a new link row was created; null or zero means the
                 // card already belonged to someone in the group.

@@ -5,6 +5,14 @@ using System.Threading.Tasks;
 
 namespace AttendanceManagement
 {
+    public enum AddedAttendanceLogResultType {
+        Unknown = 0,
+        Success = 1,
+        NotRegisteredFelica = 2,
+        UserNotFound = 3,
+        Failed = 4,
+    }
+
     public class AddAttendanceLogWorker
     {
         /// <summary>
@@ -29,7 +37,7 @@ namespace AttendanceManagement
             param.step2.UserAttendanceObj.ClientTypeEnumValue = UserAttendanceClientTypeEnum.WINAPPFELICA;
 
             var res = await client.CheckFelicaAndInsertAttendance(param);
-            if (res.Status == MDBaaSCommonLib.ProxyResultStatusType.SUCCEED)
+            if (res.Status == MDBaaSCommonLib.ProxyResultStatusType.OK)
             {
                 // A successful call with FoundFelicaID false means the card is not linked to
                 // anyone in the group, and nothing was logged.
@@ -71,7 +79,7 @@ namespace AttendanceManagement
             param.step2.UserAttendanceObj.ClientTypeEnumValue = UserAttendanceClientTypeEnum.WINAPPMANUAL;
 
             var res = await client.CheckUserExistanceAndInsertIf(param);
-            if (res.Status == MDBaaSCommonLib.ProxyResultStatusType.SUCCEED)
+            if (res.Status == MDBaaSCommonLib.ProxyResultStatusType.OK)
             {
                 if (res.FoundUser)
                 {

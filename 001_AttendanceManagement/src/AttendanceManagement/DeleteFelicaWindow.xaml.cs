@@ -53,7 +53,7 @@ namespace AttendanceManagement
                     param.HRGroupUserFelicaObj.HRGroupUserPID = felica_data.HRGroupUserPID;
 
                     var res = await client.DeleteHRGroupUserFelica(param);
-                    if (res.Status == MDBaaSCommonLib.ProxyResultStatusType.SUCCEED)
+                    if (res.Status == MDBaaSCommonLib.ProxyResultStatusType.OK)
                     {
                         // The local list entry is removed only after the server confirms the
                         // delete; on failure the row stays and no message is shown.

@@ -13,7 +13,7 @@ namespace AttendanceManagement
     /// Shared state for the main window and the windows it opens; status captions clear themselves
     /// after a countdown.
     /// </summary>
-    public class MainWindowGeneralData : ObservableObject
+    public partial class MainWindowGeneralData : ObservableObject
     {
         #region StatusCaption
         /// <summary>
@@ -151,13 +151,11 @@ namespace AttendanceManagement
         }   //  StepStatusCaptionTask
         #endregion
 
-        public bool NFCInitialized { get; set; } = false;
-
         private bool StatusCaptionTimerIsStarted { get; set; } = false;
 
         #region HRGroup
-        private HRGroupOutputItem _HRGroup = null;
-        public HRGroupOutputItem HRGroup
+        private HRGroupData _HRGroup = null;
+        public HRGroupData HRGroup
         {
             get
             {
@@ -169,59 +167,6 @@ namespace AttendanceManagement
                 RaisePropertyChanged();
             }
         }
-        #endregion
-
-        #region UserAttendanceRecord
-        private UserAttendanceEventTypeEnum _AttendanceType = UserAttendanceEventTypeEnum.ENTER;
-        public UserAttendanceEventTypeEnum AttendanceType
-        {
-            get
-            {
-                return _AttendanceType;
-            }
-            set
-            {
-                _AttendanceType = value;
-                RaisePropertyChanged();
-            }
-        }
-        #endregion
-
-        #region LabelledAnnouncement
-        public LabelledAnnouncementObject EnterAnnouncement => ConstantEnterAnnouncement;
-        public LabelledAnnouncementObject ExitAnnouncement => ConstantExitAnnouncement;
-        public LabelledAnnouncementObject SaveOrUpdateFailedAnnouncement => ConstantFailedAnnouncement;
-
-        private LabelledAnnouncementObject _LinkedLabelledAnnouncement = null;
-        public LabelledAnnouncementObject LinkedLabelledAnnouncement
-        {
-            get
-            {
-                return _LinkedLabelledAnnouncement;
-            }
-            set
-            {
-                _LinkedLabelledAnnouncement = value;
-                RaisePropertyChanged();
-            }
-        }   //  LinkedLabelledAnnouncement
-
-        #region LabelledAnnouncement Constantvalue
-        /// <summary>
-        /// Shared static instances, so the same announcement objects are reused on every status
-        /// update.
-        /// </summary>
-        private static readonly LabelledAnnouncementObject ConstantEnterAnnouncement =
-            new LabelledAnnouncementObject(PlayingAnnouncementType.IsEnterAnnouncement);
-
-        private static readonly LabelledAnnouncementObject ConstantExitAnnouncement =
-           new LabelledAnnouncementObject(PlayingAnnouncementType.IsExitAnnouncement);
-
-        private static readonly  LabelledAnnouncementObject ConstantFailedAnnouncement =
-           new LabelledAnnouncementObject(PlayingAnnouncementType.IsSaveOrUpdateFailedAnnouncement); 
-
-        #endregion
-
         #endregion
     }   //  MainWindowGeneralData
 }

@@ -1,55 +1,13 @@
 using HRProxyClient;
-using MDBaaSCommonLib.CustomImplementation;
-using System;
 using System.Windows;
-using System.Windows.Threading;
 
 namespace AttendanceManagement
 {
-    public class MainWindowGeneralData : INotifyPropertyChangedImpl
+    public partial class MainWindowGeneralData
     {
-        public HRGroupData HRGroup;
         private bool enter_button_is_checked;
         private bool exit_button_is_checked;
         private bool nfc_initialized;
-        private string status_caption = string.Empty;
-        /// <summary>
-        /// Status messages are cleared 5 seconds after StartCleanupMessageTimeer is called.
-        /// </summary>
-        private readonly DispatcherTimer cleanup_message_Timer = new DispatcherTimer() { Interval = TimeSpan.FromSeconds(5) };
-
-        public MainWindowGeneralData()
-        {
-            cleanup_message_Timer.Tick += Cleanup_message_Timer_Tick;
-        }
-
-        public string StatusCaption
-        {
-            get { return status_caption; }
-            set
-            {
-                status_caption = value;
-                this.OnPropertyChanged("StatusCaption");
-
-                // Any new caption, including the clear on tick, stops a pending countdown, so a
-                // message set without restarting the timer stays on screen.
-                cleanup_message_Timer.Stop();
-            }
-        }
-
-        private void Cleanup_message_Timer_Tick(object sender, EventArgs e)
-        {
-            cleanup_message_Timer.Stop();
-            StatusCaption = string.Empty;
-        }
-
-        public void StartCleanupMessageTimeer()
-        {
-            // Stopping before starting resets the countdown, so a second scan within 5 seconds
-            // gets a fresh full 5 seconds.
-            cleanup_message_Timer.Stop();
-            cleanup_message_Timer.Start();
-        }
 
         public bool EnterButtonIsChecked 
         { 

@@ -47,7 +47,7 @@ namespace AttendanceManagement
             param.TOKEN = "YOUR_API_TOKEN";
             param.param_HRGroupUser_HRGroupPID_where = this.ThisWindowGeneralData.HRGroup.PIDNonNull;
             HRProxyClient.HRGroupUserProxyGetHRGroupUserListProxyResult result = await proxy.GetHRGroupUserList(param);
-            if (result.Status == MDBaaSCommonLib.ProxyResultStatusType.Success)
+            if (result.Status == MDBaaSCommonLib.ProxyResultStatusType.OK)
             {
                 this.UserDataGrid.ItemsSource = result.Result;
             }

@@ -49,7 +49,7 @@ namespace AttendanceManagement
             param.step2.param_HRGroupUser_HRGroupPID_where = this.HRGroup.PIDNonNull;
             HRProxyClient.HRCustomProxyGetUserInfoWithFelicaProxyResult result = await client.GetUserInfoWithFelica(param);
 
-            if (result.Status == MDBaaSCommonLib.ProxyResultStatusType.Success)
+            if (result.Status == MDBaaSCommonLib.ProxyResultStatusType.OK)
             {
                 LoadUserAndFelica(result.Result1, result.Result2);
             }

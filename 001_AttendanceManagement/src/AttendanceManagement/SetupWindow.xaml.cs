@@ -42,7 +42,7 @@ namespace AttendanceManagement
             param.TOKEN = "YOUR_API_TOKEN";
             param.param_HRGroup_TOKEN_where = this.ThisWindowGeneralData.HRGroupToken;
             HRProxyClient.HRGroupProxyGetHRGroupByTokenProxyResult result = await proxy.GetHRGroupByToken(param);
-            if (result.Status == MDBaaSCommonLib.ProxyResultStatusType.Success)
+            if (result.Status == MDBaaSCommonLib.ProxyResultStatusType.OK)
             {
                 // A successful call with a null result means no group has this token; the window
                 // stays open for another try.
