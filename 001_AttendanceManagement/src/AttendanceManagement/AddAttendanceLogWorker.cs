@@ -88,9 +88,7 @@ namespace AttendanceManagement
                 }
                 else
                 {
-                    // A missing user reuses the NotRegisteredFelica result, so callers cannot tell
-                    // it apart from an unknown card.
-                    result.ResultType = AddedAttendanceLogResultType.NotRegisteredFelica;
+                    result.ResultType = AddedAttendanceLogResultType.UserNotFound;
                 }
             }
             else
