@@ -15,6 +15,13 @@ namespace MDBaaSCommonLib
 
         public ProxyClientBase(string baseURL)
         {
+            // MDBAAS_PROXY_URL, when set, takes the place of the scheme, host and port; the path stays.
+            string proxy_url = Environment.GetEnvironmentVariable("MDBAAS_PROXY_URL");
+            if (!string.IsNullOrEmpty(proxy_url))
+            {
+                baseURL = new Uri(new Uri(proxy_url), new Uri(baseURL).AbsolutePath).ToString();
+            }
+
             // Strips at most one trailing slash, then adds one, so "a/" and "a" both become "a/",
             // while "a//" becomes "a//".
             BaseURL = Regex.Replace(baseURL, @"\/$", "") + "/";
