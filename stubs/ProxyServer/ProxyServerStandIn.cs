@@ -115,11 +115,8 @@ namespace ProxyServer
                         request = JsonNode.Parse(reader.ReadToEnd()).AsObject();
                     }
 
-                    JsonObject answer;
-                    lock (this)
-                    {
-                        answer = string.IsNullOrEmpty(Text(request["TOKEN"])) ? NG("TOKEN is missing") : call(request);
-                    }
+                    // Serve answers one request before it accepts the next, so calls never overlap.
+                    JsonObject answer = string.IsNullOrEmpty(Text(request["TOKEN"])) ? NG("TOKEN is missing") : call(request);
 
                     byte[] body = Encoding.UTF8.GetBytes(answer.ToJsonString());
                     response.ContentType = "application/json; charset=utf-8";
