@@ -27,9 +27,10 @@ namespace MDBaaSCommonLibForWindows.FileUtils.Internal
         /// </summary>
         public static bool IsNeedToIgnoreDir(string path, List<string> patterns)
         {
+            string dir = path.TrimEnd('\\', '/');
             foreach (string pattern in patterns)
             {
-                if (Regex.IsMatch(path.TrimEnd('\\', '/'), pattern, RegexOptions.IgnoreCase))
+                if (Regex.IsMatch(dir, pattern, RegexOptions.IgnoreCase))
                 {
                     return true;
                 }
