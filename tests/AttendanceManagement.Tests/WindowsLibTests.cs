@@ -2,9 +2,12 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
 using MDBaaSCommonLibForWindows.Collection;
 using MDBaaSCommonLibForWindows.FileUtils;
 using MDBaaSCommonLibForWindows.Lock;
+using MDBaaSCommonLibForWindows.ProcessManager;
 using MDBaaSCommonLibForWindows.SQLServer;
 using Xunit;
 
@@ -46,6 +49,14 @@ namespace AttendanceManagement.Tests
             {
                 Directory.Delete(root, true);
             }
+        }
+
+        [Fact]
+        public async Task CommandProcessStartAndGetResultByWaitingReturnsTheWholeOutput()
+        {
+            List<string> lines = await CommandMonitorUtil.CommandProcessStartAndGetResultByWaiting("seq", "1 200", "unread");
+
+            Assert.Equal(Enumerable.Range(1, 200).Select(i => i.ToString()), lines);
         }
 
         [Fact]

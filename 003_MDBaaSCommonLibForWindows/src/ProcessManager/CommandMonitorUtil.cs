@@ -36,7 +36,7 @@ namespace MDBaaSCommonLibForWindows.ProcessManager
             //コマンドが処理終了し、標準出力の結果を返却するまで待機する
             CommandMonitorWorker cwmd = new CommandMonitorWorker(filename, arguments);
             // WriteIntoStdin only queues lines, and the writer thread started here sends them on
-            // its next pass. Lines still queued when the process exits are never sent.
+            // its next pass. Lines still queued once the command has closed its input are dropped.
             cwmd.Execute();
             cwmd.WriteIntoStdin(stdin);
 
@@ -44,8 +44,8 @@ namespace MDBaaSCommonLibForWindows.ProcessManager
             // dispatcher, is not blocked while the command runs.
             await System.Threading.Tasks.Task.Run(() => { return cwmd.WaitUntilProcessHasExited(); });
 
-            // Returns only the lines the reader thread has buffered at this moment, and the buffer
-            // is emptied by this call.
+            // The reader thread has finished, so this returns the whole output, and the buffer is
+            // emptied by this call.
             return cwmd.ReadFromStdout();
         }
     }
@@ -132,8 +132,8 @@ namespace MDBaaSCommonLibForWindows.ProcessManager
             wThread = new System.Threading.Thread(new System.Threading.ThreadStart(cmdWrite));
             rThread.Name = "ReadThread";
             wThread.Name = "WriteThread";
-            // Both threads loop until the process exits. They are foreground threads, so they keep
-            // the application alive until they finish.
+            // The writer loops until the process exits and the reader until its output ends. They
+            // are foreground threads, so they keep the application alive until they finish.
             wThread.Start();
             rThread.Start();
         }
@@ -197,11 +197,12 @@ namespace MDBaaSCommonLibForWindows.ProcessManager
         /// </summary>
         void cmdRead()
         {
-            // ReadLine blocks until a full line arrives or the stream ends. A null at end of
-            // stream is skipped, and HasExited is checked after every read.
+            // ReadLine blocks until a full line arrives or the stream ends. Reading stops at the
+            // null that marks the end of the stream, so no line left in the pipe is lost.
+            string line;
             do
             {
-                string line = p.StandardOutput.ReadLine();
+                line = p.StandardOutput.ReadLine();
                 if (line != null)
                 {
                     // This lock is shared with the swap in ReadFromStdout, so Add never lands in a
@@ -212,7 +213,7 @@ namespace MDBaaSCommonLibForWindows.ProcessManager
                     }
                 }
             }
-            while (!p.HasExited);
+            while (line != null);
         }
 
         /// <summary>
@@ -247,8 +248,15 @@ namespace MDBaaSCommonLibForWindows.ProcessManager
                     {
                         String line = lines[i];
                         // Each entry is sent as one newline-terminated line, in the order it was
-                        // queued.
-                        p.StandardInput.WriteLine(line);
+                        // queued. Once the command has closed its input, the writer stops quietly.
+                        try
+                        {
+                            p.StandardInput.WriteLine(line);
+                        }
+                        catch (System.IO.IOException)
+                        {
+                            return;
+                        }
                     }
                 }
             }
@@ -272,13 +280,15 @@ namespace MDBaaSCommonLibForWindows.ProcessManager
         /// </summary>
         public bool WaitUntilProcessHasExited()
         {
-            // Returns only after HasExited becomes true, and the result is always true.
+            // Returns only after HasExited becomes true and the reader thread has read the whole
+            // output, and the result is always true.
             do
             {
 
             }
             while (!this.HasExited);
 
+            rThread.Join();
             return true;
         }
     }
