@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using MDBaaSCommonLib.Text;
@@ -19,6 +20,18 @@ namespace AttendanceManagement.Tests
             Assert.Equal(new[] { "short", "", "" }, csv[1]);
             Assert.EndsWith("\"short\",\"\",\"\"\r\n", csv.GetCSVString());
             Assert.StartsWith("\"name\",\"note, with comma\",", csv.GetCSVString());
+        }
+
+        [Fact]
+        public void CSVValuesHoldingQuotesReadBackAsWritten()
+        {
+            var values = new List<string> { "\"x", "y \"z\"", "a,\"b\"" };
+            var written = new CSVBase(values.Count, Encoding.UTF8);
+            written.Add(values);
+
+            var read = new CSVBase(new MemoryStream(Encoding.UTF8.GetBytes(written.GetCSVString())));
+
+            Assert.Equal(values, read[0]);
         }
 
         [Theory]

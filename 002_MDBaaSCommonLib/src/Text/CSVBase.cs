@@ -102,9 +102,10 @@ namespace MDBaaSCommonLib.Text
                         if (trimL.StartsWith("\""))
                         {
                             isContinuable = true;
-                            // A field starting with "" is an escaped quote or an empty quoted
-                            // field, not an opening quote.
-                            if (trimL.Length >= 2 && trimL[1] == '"')
+                            // Only an odd run of leading quotes opens a field: """x is an opening
+                            // quote plus an escaped pair, while "" is an escaped quote or an empty
+                            // quoted field.
+                            if ((trimL.Length - trimL.TrimStart('"').Length) % 2 == 0)
                             {
                                 isContinuable = false;
                             }
@@ -141,9 +142,10 @@ namespace MDBaaSCommonLib.Text
                             {
                                 isContinueLine = false;
                                 tempCSV = string.Empty;
-                                // Trims every leading and trailing quote, not just one, so a value
-                                // that itself starts or ends with an escaped quote loses it.
-                                tempOneCSV = tempOneCSV.TrimStart(TRIM_CHARS).TrimStart('"').TrimEnd(TRIM_CHARS).TrimEnd('"').Replace("\"\"", "\"");
+                                // Removes exactly one enclosing quote at each end, then unescapes
+                                // each pair; a lone quote, which both opens and closes, is empty.
+                                string quoted = tempOneCSV.Trim(TRIM_CHARS);
+                                tempOneCSV = quoted.Substring(1, Math.Max(quoted.Length - 2, 0)).Replace("\"\"", "\"");
                             }
                             else
                             {
@@ -323,10 +325,10 @@ namespace MDBaaSCommonLib.Text
                     {
                         sebuf.Append(COMMA_STRING);
                     }
-                    // Quotes inside values are not doubled here, so a value holding a quote does
-                    // not read back the same.
+                    // Quotes inside values are doubled, so a value holding a quote reads back the
+                    // same.
                     sebuf.Append("\"");
-                    sebuf.Append(this[i, j]);
+                    sebuf.Append(this[i, j].Replace("\"", "\"\""));
                     sebuf.Append("\"");
                 }
                 sebuf.Append("\r\n");
