@@ -108,9 +108,9 @@ namespace AttendanceManagement
                             else
                             {
                                 // Moving the selection through row 1 and then row 0 before
-                                // clearing it drops the current cell highlight; each change
-                                // re-enters this method, where the PID check or a new log attempt
-                                // applies to those rows.
+                                // clearing it drops the current cell highlight; the selection
+                                // handler is detached meanwhile, so these changes log no one.
+                                this.UserDataGrid.SelectionChanged -= this.UserDataGrid_SelectionChanged;
                                 if (this.UserDataGrid.Columns.Count > 0 &&
                                     this.UserDataGrid.Items.Count > 0)
                                 {
@@ -125,6 +125,7 @@ namespace AttendanceManagement
                                 // Runs even when the grid is empty, leaving nothing selected so
                                 // the next click raises SelectionChanged.
                                 this.UserDataGrid.SelectedIndex = -1;
+                                this.UserDataGrid.SelectionChanged += this.UserDataGrid_SelectionChanged;
                             }
                             break;
                         case AddedAttendanceLogResultType.UserNotFound:
