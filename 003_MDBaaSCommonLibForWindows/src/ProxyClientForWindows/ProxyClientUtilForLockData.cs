@@ -23,13 +23,13 @@ namespace MDBaaSCommonLibForWindows.ProxyClientForWindows
         /// <summary>
         /// 強制解除確認ダイアログを表示し、その結果を戻す
         /// </summary>
-        /// <returns>強制解除確認ダイアログを表示し、しないなら true, するなら false</returns>
+        /// <returns>強制解除確認ダイアログを表示し、するなら true, しないなら false</returns>
         protected override bool ConfirmToEnforce()
         {
-            // The message box is modal and blocks the calling thread. The method returns true for
-            // any answer other than OK, including Cancel and closing the box, and returns false
-            // only when OK is chosen.
-            return (MessageBox.Show(this.EnforceConfirmDialogMessage, this.EnforceConfirmDialogTitle, MessageBoxButton.OKCancel) != MessageBoxResult.OK);
+            // The message box is modal and blocks the calling thread. The method returns true only
+            // when OK is chosen, and false for any other answer, including Cancel and closing the
+            // box.
+            return (MessageBox.Show(this.EnforceConfirmDialogMessage, this.EnforceConfirmDialogTitle, MessageBoxButton.OKCancel) == MessageBoxResult.OK);
         }
     }
 }
