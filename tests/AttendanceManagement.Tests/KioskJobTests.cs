@@ -76,6 +76,11 @@ namespace AttendanceManagement.Tests
             Assert.Equal("佐藤", (string)row["username"]);
             Assert.Equal("EXIT", (string)row["EventType"]);
             Assert.Equal("WINAPPMANUAL", (string)row["ClientType"]);
+
+            // The empty string is the unset value of both types.
+            var unset = new UserAttendanceData { EventType = "", ClientType = "" };
+            Assert.Equal(UserAttendanceEventTypeEnum.DEFAULT, unset.EventTypeEnumValue);
+            Assert.Equal(UserAttendanceClientTypeEnum.DEFAULT, unset.ClientTypeEnumValue);
         }
 
         /// <summary>

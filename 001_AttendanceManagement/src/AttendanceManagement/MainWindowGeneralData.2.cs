@@ -80,9 +80,10 @@ namespace AttendanceManagement
 
             switch (StatusCaption)
             {
-                // Returning here leaves the started flag set to true, so no later countdown can
-                // start.
+                // A caption cleared to null meanwhile needs no countdown; the started flag is
+                // reset so a later caption can start one.
                 case null:
+                    StatusCaptionTimerIsStarted = false;
                     return;
                 default:
                     // Captions prefixed "Status|" or "CloseComplete|" last 10 seconds; anything

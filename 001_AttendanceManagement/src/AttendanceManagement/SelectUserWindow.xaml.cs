@@ -17,8 +17,8 @@ namespace AttendanceManagement
         private MainWindowGeneralData ThisWindowGeneralData;
 
         /// <summary>
-        /// Remembers the last user logged successfully, so repeated selection events for the same
-        /// row add no second entry while this window is open.
+        /// Remembers the user being logged, then the last user logged successfully, so repeated
+        /// selection events for the same row add no second entry while this window is open.
         /// </summary>
         private HRProxyClient.HRGroupUserData last_selected_user_data;
 
@@ -92,13 +92,22 @@ namespace AttendanceManagement
                         return;
                     }
 
+                    // Taken before the await, so another event of the same click finds this user
+                    // and returns; given back below unless the log succeeds.
+                    HRProxyClient.HRGroupUserData previous_user_data = this.last_selected_user_data;
+                    this.last_selected_user_data = user_data;
+
                     AddAttendanceLogWorker add_attendance_log_workder = new AddAttendanceLogWorker();
                     AddedAttendanceLogResultData result = await add_attendance_log_workder.AddAttendanceLogByUser(this.ThisWindowGeneralData.HRGroup, user_data, this.ThisWindowGeneralData.AttendanceType);
+                    if (result.ResultType != AddedAttendanceLogResultType.Success)
+                    {
+                        this.last_selected_user_data = previous_user_data;
+                    }
                     switch (result.ResultType)
                     {
                         case AddedAttendanceLogResultType.Success:
                             add_attendance_log_workder.UpdateStatus(this.ThisWindowGeneralData, result);
-                            // Set only on success, so after a failure the same user can be retried
+                            // Kept only on success, so after a failure the same user can be retried
                             // at once.
                             this.last_selected_user_data = user_data;
                             if (Properties.Settings.Default.AutomaticallyCloseUserSelectWindowUponEnterOrExit)

@@ -173,7 +173,7 @@ namespace HRProxyClient
             }
         }
         /// <summary>
-        /// Like EventTypeEnumValue, reading this with ClientType unset throws from Enum.Parse.
+        /// Like EventTypeEnumValue, reading this with ClientType null throws from Enum.Parse.
         /// </summary>
         [ProxyDataMemberAttribute(EmitDefaultValue = false)]
         [ProxyDataType("UserAttendanceClientTypeEnum", true)]
@@ -312,7 +312,12 @@ namespace HRProxyClient
         
         public static UserAttendanceEventTypeEnum GetEnumFromStringForUserAttendanceEventTypeEnum(string enumValueString)
         {
-            // The parse ignores case, so "enter" maps the same as "Enter".
+            // The empty string is the unset value, DEFAULT. The parse ignores case, so "enter"
+            // maps the same as "Enter".
+            if (enumValueString == "")
+            {
+                return UserAttendanceEventTypeEnum.DEFAULT;
+            }
             return (UserAttendanceEventTypeEnum)Enum.Parse(typeof(UserAttendanceEventTypeEnum), enumValueString, true);
         }
         
@@ -323,6 +328,10 @@ namespace HRProxyClient
         
         public static UserAttendanceClientTypeEnum GetEnumFromStringForUserAttendanceClientTypeEnum(string enumValueString)
         {
+            if (enumValueString == "")
+            {
+                return UserAttendanceClientTypeEnum.DEFAULT;
+            }
             return (UserAttendanceClientTypeEnum)Enum.Parse(typeof(UserAttendanceClientTypeEnum), enumValueString, true);
         }
     }
