@@ -140,6 +140,15 @@ namespace AttendanceManagement.Tests
             Assert.Empty(ProxyClientInsertUtil.InsertTokenList.Intersect(taken));
         }
 
+        /// <summary>
+        /// Answers the force-unlock question as a user choosing OK.
+        /// </summary>
+        private class ForcingLockUtil : ProxyClientUtilForLockDataBase
+        {
+            public ForcingLockUtil() : base("YOUR_LOCK_TOKEN", "forcing user", "host2", "title", "message") { }
+            protected override bool ConfirmToEnforce() { return true; }
+        }
+
         [Fact]
         public async Task ProxyLockTakesFreesAndCleansUp()
         {
@@ -158,6 +167,8 @@ namespace AttendanceManagement.Tests
 
             await util.TryMtoolUnlock("held-target");
             Assert.Contains(server.Locks, row => (string)row["target"] == "held-target");
+            Assert.True(await new ForcingLockUtil().TryMtoolLock("held-target"));
+            Assert.Single(server.Locks, row => (string)row["target"] == "held-target" && (string)row["user"] == "forcing user");
             Assert.True(await util.TryMtoolCleanupLock("held-target"));
             Assert.DoesNotContain(server.Locks, row => (string)row["target"] == "held-target");
         }

@@ -56,8 +56,11 @@ namespace MDBaaSCommonLib.ProxyClient
                 else
                 {
                     // Clears the target's lock whoever holds it, because the delete matches on
-                    // target only.
+                    // target only, then takes the lock for this client; either step failing
+                    // returns false.
                     bool is_mtool_cleanup_succeeded = await TryMtoolCleanupLock(target);
+                    return is_mtool_cleanup_succeeded
+                        && (await this.CheckAndSetLock(target, this.User, this.Host)).IsSuccessfullyLocked;
                 }
             }
 

@@ -124,7 +124,9 @@ namespace MDBaaSCommonLib.Text
                         }
                         // An odd run of trailing quotes closes a field: for a piece ending in
                         // abc""" the run is 3, one closing quote plus one escaped pair.
-                        if (pRIGHT % 2 == 1)
+                        // A piece of quotes alone, such as the " before a value starting with a
+                        // comma, only opens a field: it is the opening quote and escaped pairs.
+                        if (pRIGHT % 2 == 1 && pRIGHT < tempOneCSV.Trim(TRIM_CHARS).Length)
                         {
                             isFinishable = true;
                         }
@@ -143,7 +145,7 @@ namespace MDBaaSCommonLib.Text
                                 isContinueLine = false;
                                 tempCSV = string.Empty;
                                 // Removes exactly one enclosing quote at each end, then unescapes
-                                // each pair; a lone quote, which both opens and closes, is empty.
+                                // each pair.
                                 string quoted = tempOneCSV.Trim(TRIM_CHARS);
                                 tempOneCSV = quoted.Substring(1, Math.Max(quoted.Length - 2, 0)).Replace("\"\"", "\"");
                             }
