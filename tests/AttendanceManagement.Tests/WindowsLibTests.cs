@@ -57,6 +57,11 @@ namespace AttendanceManagement.Tests
             List<string> lines = await CommandMonitorUtil.CommandProcessStartAndGetResultByWaiting("seq", "1 200", "unread");
 
             Assert.Equal(Enumerable.Range(1, 200).Select(i => i.ToString()), lines);
+
+            // A command that reads its input to the end finishes once the lines are written.
+            Task<List<string>> sorting = CommandMonitorUtil.CommandProcessStartAndGetResultByWaiting("sort", "", new List<string> { "pear", "apple", "fig" });
+            Assert.Same(sorting, await Task.WhenAny(sorting, Task.Delay(10000)));
+            Assert.Equal(new[] { "apple", "fig", "pear" }, await sorting);
         }
 
         [Fact]

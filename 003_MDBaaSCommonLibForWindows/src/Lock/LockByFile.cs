@@ -71,8 +71,15 @@ namespace MDBaaSCommonLibForWindows.Lock
                 if (File.Exists(this.FilePath))
                 {
                     // The file is deleted only after our handle is closed, since it cannot be
-                    // deleted while open with FileShare.None.
-                    File.Delete(this.FilePath);
+                    // deleted while open with FileShare.None. Another process that has taken the
+                    // lock meanwhile keeps the file.
+                    try
+                    {
+                        File.Delete(this.FilePath);
+                    }
+                    catch (IOException)
+                    {
+                    }
                 }
             }
         }

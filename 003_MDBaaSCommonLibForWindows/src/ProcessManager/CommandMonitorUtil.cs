@@ -36,9 +36,11 @@ namespace MDBaaSCommonLibForWindows.ProcessManager
             //コマンドが処理終了し、標準出力の結果を返却するまで待機する
             CommandMonitorWorker cwmd = new CommandMonitorWorker(filename, arguments);
             // WriteIntoStdin only queues lines, and the writer thread started here sends them on
-            // its next pass. Lines still queued once the command has closed its input are dropped.
+            // its next pass, then closes the command's input. Lines still queued once the command
+            // has closed its input are dropped.
             cwmd.Execute();
             cwmd.WriteIntoStdin(stdin);
+            cwmd.CloseStdinAfterWriting();
 
             // Polling runs on a thread-pool thread so the awaiting thread, such as the UI
             // dispatcher, is not blocked while the command runs.
@@ -95,6 +97,12 @@ namespace MDBaaSCommonLibForWindows.ProcessManager
         /// </summary>
         private List<string> StdoutBufferList = new List<string>();
 
+        /// <summary>
+        /// Set by CloseStdinAfterWriting: the writer closes standard input once the buffer is
+        /// empty.
+        /// </summary>
+        private bool CloseStdinWhenWritten = false;
+
         string writecmd = string.Empty;
 
         /// <summary>
@@ -132,8 +140,9 @@ namespace MDBaaSCommonLibForWindows.ProcessManager
             wThread = new System.Threading.Thread(new System.Threading.ThreadStart(cmdWrite));
             rThread.Name = "ReadThread";
             wThread.Name = "WriteThread";
-            // The writer loops until the process exits and the reader until its output ends. They
-            // are foreground threads, so they keep the application alive until they finish.
+            // The writer loops until the process exits or it has closed the input, and the reader
+            // until its output ends. They are foreground threads, so they keep the application
+            // alive until they finish.
             wThread.Start();
             rThread.Start();
         }
@@ -167,6 +176,18 @@ namespace MDBaaSCommonLibForWindows.ProcessManager
                     String line = lines[i];
                     this.StdinBufferList.Add(line);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Closes standard input once every queued line is written, so a command that reads its
+        /// input to the end can finish. No line can be written after that.
+        /// </summary>
+        public void CloseStdinAfterWriting()
+        {
+            lock (this)
+            {
+                this.CloseStdinWhenWritten = true;
             }
         }
 
@@ -257,6 +278,15 @@ namespace MDBaaSCommonLibForWindows.ProcessManager
                         {
                             return;
                         }
+                    }
+                }
+
+                lock (this)
+                {
+                    if (this.CloseStdinWhenWritten && this.StdinBufferList.Count == 0)
+                    {
+                        p.StandardInput.Close();
+                        return;
                     }
                 }
             }

@@ -20,8 +20,18 @@ namespace MDBaaSCommonLibForWindows.Web.Cookie
 
             // Application.GetCookie returns every cookie for the URL as one "name=value;
             // name=value" string, and splitting on semicolons with surrounding whitespace yields
-            // one pair per element.
-            foreach (string tmpCookie in Regex.Split(Application.GetCookie(new Uri(url)), "\\s*;\\s*"))
+            // one pair per element. With no cookie stored it throws ERROR_NO_MORE_ITEMS (259),
+            // and the list stays empty.
+            string cookies;
+            try
+            {
+                cookies = Application.GetCookie(new Uri(url));
+            }
+            catch (System.ComponentModel.Win32Exception ex) when (ex.NativeErrorCode == 259)
+            {
+                return cookie_result_list;
+            }
+            foreach (string tmpCookie in Regex.Split(cookies, "\\s*;\\s*"))
             {
 
                 // The name is everything before the first '=', so "a=b=c" gives name "a" and value
