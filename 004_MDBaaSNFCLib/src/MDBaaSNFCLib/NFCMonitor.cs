@@ -47,8 +47,7 @@ namespace MDBaaSNFCLib
 
         /// <summary>
         /// This is only created once Initialize has registered both messages. Cleanup reads
-        /// DevAccessStarted from it, so calling Cleanup before that point throws
-        /// NullReferenceException.
+        /// DevAccessStarted from it when it exists.
         /// </summary>
         private MessageHandler messageHandler;
 
@@ -217,8 +216,9 @@ namespace MDBaaSNFCLib
                 wnd_proc_hook = null;
             }
 
-            // If still accessing a device, stop it
-            if (messageHandler.DevAccessStarted)
+            // If still accessing a device, stop it; there is no handler when Initialize returned
+            // before registering the messages.
+            if (messageHandler != null && messageHandler.DevAccessStarted)
             {
                 // Write command
                 byte[] command = new byte[2] { 0x30, 0x00 };
