@@ -260,6 +260,12 @@ namespace MDBaaSCommonLibForWindows.ProcessManager
                         // 次に Read する時はすでに Write されているかもしれないので、Lock しなくても Read するコードにできるようにする
                         this.StdinBufferList = new List<string>();
                     }
+                    // Every queued line has been written, so the input is closed when asked.
+                    else if (this.CloseStdinWhenWritten)
+                    {
+                        p.StandardInput.Close();
+                        return;
+                    }
                 }
 
                 //入力バッファから取り出した値をコマンドに入力する
@@ -278,15 +284,6 @@ namespace MDBaaSCommonLibForWindows.ProcessManager
                         {
                             return;
                         }
-                    }
-                }
-
-                lock (this)
-                {
-                    if (this.CloseStdinWhenWritten && this.StdinBufferList.Count == 0)
-                    {
-                        p.StandardInput.Close();
-                        return;
                     }
                 }
             }
