@@ -145,9 +145,9 @@ namespace MDBaaSCommonLib.Text
                                 isContinueLine = false;
                                 tempCSV = string.Empty;
                                 // Removes exactly one enclosing quote at each end, then unescapes
-                                // each pair.
+                                // each pair; a field that closes holds at least two quotes.
                                 string quoted = tempOneCSV.Trim(TRIM_CHARS);
-                                tempOneCSV = quoted.Substring(1, Math.Max(quoted.Length - 2, 0)).Replace("\"\"", "\"");
+                                tempOneCSV = quoted.Substring(1, quoted.Length - 2).Replace("\"\"", "\"");
                             }
                             else
                             {
