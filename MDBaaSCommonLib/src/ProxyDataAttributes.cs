@@ -3,16 +3,6 @@ using System;
 namespace MDBaaSCommonLib
 {
     /// <summary>
-    /// Marks a member of a proxy data class. It keeps what it is given; the JSON itself follows
-    /// DataContractJsonSerializer's own rules.
-    /// </summary>
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
-    public class ProxyDataMemberAttribute : Attribute
-    {
-        public bool EmitDefaultValue { get; set; } = true;
-    }
-
-    /// <summary>
     /// The server-side data type of a member, and whether it may be null.
     /// </summary>
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]

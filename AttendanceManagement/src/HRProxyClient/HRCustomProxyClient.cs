@@ -304,11 +304,11 @@ namespace HRProxyClient
     /// </summary>
     public class HRGroupData : System.ComponentModel.INotifyPropertyChanged
     {
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("int", true)]
         private System.Nullable<int> __PID;
         
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("int", true)]
         public System.Nullable<int> PID
         {
@@ -337,11 +337,11 @@ namespace HRProxyClient
             }
         }
 
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("string", true)]
         private string __Name;
         
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("string", true)]
         public string Name
         {
@@ -356,11 +356,11 @@ namespace HRProxyClient
             }
         }
 
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("string", true)]
         private string __TOKEN;
         
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("string", true)]
         public string TOKEN
         {
@@ -375,11 +375,11 @@ namespace HRProxyClient
             }
         }
 
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("int", true)]
         private System.Nullable<int> __day_divide_hour;
         
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("int", true)]
         public System.Nullable<int> day_divide_hour
         {

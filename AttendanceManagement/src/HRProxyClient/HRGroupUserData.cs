@@ -16,11 +16,11 @@ namespace HRProxyClient
     /// </summary>
     public class HRGroupUserData : System.ComponentModel.INotifyPropertyChanged
     {
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("int", true)]
         private System.Nullable<int> __PID;
         
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("int", true)]
         public System.Nullable<int> PID
         {
@@ -45,11 +45,11 @@ namespace HRProxyClient
             }
         }
 
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("int", true)]
         private System.Nullable<int> __HRGroupPID;
         
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("int", true)]
         public System.Nullable<int> HRGroupPID
         {
@@ -74,11 +74,11 @@ namespace HRProxyClient
             }
         }
 
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("string", true)]
         private string __username;
         
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("string", true)]
         public string username
         {
@@ -96,11 +96,11 @@ namespace HRProxyClient
         /// <summary>
         /// IsAdmin is an int flag, not a bool, to match the server column type.
         /// </summary>
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("int", true)]
         private System.Nullable<int> __IsAdmin;
         
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("int", true)]
         public System.Nullable<int> IsAdmin
         {

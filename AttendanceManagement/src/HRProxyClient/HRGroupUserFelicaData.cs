@@ -13,11 +13,11 @@ namespace HRProxyClient
     /// </summary>
     public class HRGroupUserFelicaData : System.ComponentModel.INotifyPropertyChanged
     {
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("int", true)]
         private System.Nullable<int> __PID;
         
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("int", true)]
         public System.Nullable<int> PID
         {
@@ -42,11 +42,11 @@ namespace HRProxyClient
             }
         }
 
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("int", true)]
         private System.Nullable<int> __HRGroupUserPID;
         
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("int", true)]
         public System.Nullable<int> HRGroupUserPID
         {
@@ -71,14 +71,14 @@ namespace HRProxyClient
             }
         }
 
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("string", true)]
         private string __FelicaID;
         
         /// <summary>
         /// Card ID as a string; uniqueness is checked by the server during registration, not here.
         /// </summary>
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("string", true)]
         public string FelicaID
         {

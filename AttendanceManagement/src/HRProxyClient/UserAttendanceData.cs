@@ -14,11 +14,11 @@ namespace HRProxyClient
     /// </summary>
     public class UserAttendanceData : System.ComponentModel.INotifyPropertyChanged
     {
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("int", true)]
         private System.Nullable<int> __PID;
         
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("int", true)]
         public System.Nullable<int> PID
         {
@@ -43,11 +43,11 @@ namespace HRProxyClient
             }
         }
 
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("int", true)]
         private System.Nullable<int> __HRGroupPID;
         
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("int", true)]
         public System.Nullable<int> HRGroupPID
         {
@@ -72,11 +72,11 @@ namespace HRProxyClient
             }
         }
 
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("string", true)]
         private string __username;
         
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("string", true)]
         public string username
         {
@@ -95,11 +95,11 @@ namespace HRProxyClient
         /// Kept as object with a custom data type so the proxy library can serialize the date in
         /// its own form.
         /// </summary>
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("EventDateTimeData", true)]
         private object __EventDateTime;
         
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("EventDateTimeData", true)]
         public object EventDateTime
         {
@@ -114,11 +114,11 @@ namespace HRProxyClient
             }
         }
 
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("string", true)]
         private string __EventType;
         
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("string", true)]
         public string EventType
         {
@@ -132,7 +132,7 @@ namespace HRProxyClient
                 OnPropertyChanged("EventType");
             }
         }
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("UserAttendanceEventTypeEnum", true)]
         public UserAttendanceEventTypeEnum EventTypeEnumValue
         {
@@ -154,11 +154,11 @@ namespace HRProxyClient
         public static string[] UserAttendanceEventTypeEnumStrings = new string[]{
             "", "Enter", "Exit"        };
 
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("string", true)]
         private string __ClientType;
         
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("string", true)]
         public string ClientType
         {
@@ -175,7 +175,7 @@ namespace HRProxyClient
         /// <summary>
         /// Like EventTypeEnumValue, reading this with ClientType null throws from Enum.Parse.
         /// </summary>
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("UserAttendanceClientTypeEnum", true)]
         public UserAttendanceClientTypeEnum ClientTypeEnumValue
         {
@@ -198,11 +198,11 @@ namespace HRProxyClient
         /// Range bounds used when querying attendance by date; they are typed as a date, not a
         /// date-time.
         /// </summary>
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("EventDateData", true)]
         private object __EventDateTimeMin;
         
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("EventDateData", true)]
         public object EventDateTimeMin
         {
@@ -217,11 +217,11 @@ namespace HRProxyClient
             }
         }
 
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("EventDateData", true)]
         private object __EventDateTimeMax;
         
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("EventDateData", true)]
         public object EventDateTimeMax
         {
@@ -236,11 +236,11 @@ namespace HRProxyClient
             }
         }
 
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("int", true)]
         private System.Nullable<int> __HRGroupUserPID;
         
-        [ProxyDataMemberAttribute(EmitDefaultValue = false)]
+        [DataMember(EmitDefaultValue = false)]
         [ProxyDataType("int", true)]
         public System.Nullable<int> HRGroupUserPID
         {
