@@ -88,8 +88,7 @@ namespace MDBaaSCommonLib
                             var rebornValJson = await response.Content.ReadAsStringAsync();
                             using (var ms = new MemoryStream(Encoding.UTF8.GetBytes(rebornValJson)))
                             {
-                                var successRes = (TResult)jsonSerializer.ReadObject(ms);
-                                return successRes;
+                                return (TResult)jsonSerializer.ReadObject(ms);
                             }
                         }
                         else

@@ -54,7 +54,7 @@ namespace MDBaaSCommonLibForWindows.FileUtils
         /// </summary>
         public async void GetFilesMostDeepAsync(string stRootPath, string stPattern)
         {
-            bool f = await Task.Run(
+            await Task.Run(
                     () => { return GetFilesMostDeepByRecursive(stRootPath, stPattern); }
                 );
         }

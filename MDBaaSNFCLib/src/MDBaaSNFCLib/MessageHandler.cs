@@ -49,11 +49,11 @@ namespace MDBaaSNFCLib
                 {
                     // Example: dev_info follows the 4-byte target_device, so its offset is 4 and
                     // indirect_ptr = LParam + 4.
-                    indirect_ptr = (IntPtr)((long)(IntPtr)find_info_ptr + (long)(IntPtr)Marshal.OffsetOf(typeof(DEVICE_INFO), "dev_info"));
+                    indirect_ptr = (IntPtr)((long)find_info_ptr + (long)Marshal.OffsetOf(typeof(DEVICE_INFO), "dev_info"));
                 }
                 else
                 {
-                    indirect_ptr = (IntPtr)((int)(IntPtr)find_info_ptr + (int)(IntPtr)Marshal.OffsetOf(typeof(DEVICE_INFO), "dev_info"));
+                    indirect_ptr = (IntPtr)((int)find_info_ptr + (int)Marshal.OffsetOf(typeof(DEVICE_INFO), "dev_info"));
                 }
                 // Only target_device is used from this read; dev_info marshals just one byte.
                 DEVICE_INFO find_info = (DEVICE_INFO)Marshal.PtrToStructure(find_info_ptr, typeof(DEVICE_INFO));

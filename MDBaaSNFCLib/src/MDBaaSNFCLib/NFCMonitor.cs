@@ -200,7 +200,6 @@ namespace MDBaaSNFCLib
         {
             // Steps run in order: unhook, end device access, stop polling, close, uninitialize.
             // The first failure stops the sequence, and the remaining steps are not run.
-            uint i;
 
             // A null hook means AddHook was never reached or Cleanup already ran, so removal is
             // skipped.
@@ -232,10 +231,9 @@ namespace MDBaaSNFCLib
                     return false;
                 }
             }
-            i = 0;
 
             // Device access is stopped with 0 whether or not DevAccessStarted was set.
-            if (!FeliCaNfcDllWrapperClass.FeliCaLibNfcStopDevAccess(i))
+            if (!FeliCaNfcDllWrapperClass.FeliCaLibNfcStopDevAccess(0))
             {
                 ErrorRoutine();
                 return false;
