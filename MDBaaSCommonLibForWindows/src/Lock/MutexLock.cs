@@ -16,7 +16,7 @@ namespace MDBaaSCommonLibForWindows.Lock
         private const int wait_loop_wait_msec = 100;
 
         /// <summary>　Tickを秒単位に変換するための除数　</summary>
-        private const int ticks_div = 10000000;
+        private const long ticks_div = TimeSpan.TicksPerSecond;
 
         /// <summary>
         /// 同一アプリケーション間のロック同期取得処理
