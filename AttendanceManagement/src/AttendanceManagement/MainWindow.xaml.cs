@@ -111,7 +111,7 @@ namespace AttendanceManagement
         /// A card touch goes to the card-setup window while it is open; otherwise it is logged only
         /// when Enter or Exit is selected.
         /// </summary>
-        private async void Sam_NewCardRecognizedEvent(NFCMonitor sender, NewCardRecognizedEventArgs e)
+        private async void Nfc_monitor_NewCardRecognizedEvent(NFCMonitor sender, NewCardRecognizedEventArgs e)
         {
             ThisWindowGeneralData.StatusCaption = string.Empty;
 
@@ -152,7 +152,7 @@ namespace AttendanceManagement
             {
                 CationDialogUtil.OpenCationDialog(this, Properties.Resources.MAIN_WINDOW__STATUS_CAPTION_PLEASE_SELECT_ENTER_OR_EXIT);
             }
-        }   //  Sam_NewCardRecognizedEvent
+        }   //  Nfc_monitor_NewCardRecognizedEvent
 
         /// <summary>
         /// Keeps the two toggles mutually exclusive: checking one unchecks the other.
@@ -210,7 +210,7 @@ namespace AttendanceManagement
             if (nfc_monitor == null)
             {
                 nfc_monitor = new NFCMonitor();
-                nfc_monitor.NewCardRecognizedEvent += new NewCardRecognizedEventHandler(Sam_NewCardRecognizedEvent);
+                nfc_monitor.NewCardRecognizedEvent += new NewCardRecognizedEventHandler(Nfc_monitor_NewCardRecognizedEvent);
 
                 if (!nfc_monitor.Initialize(this))
                 {

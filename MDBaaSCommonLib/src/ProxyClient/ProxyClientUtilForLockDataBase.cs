@@ -77,7 +77,7 @@ namespace MDBaaSCommonLib.ProxyClient
 
             const int RETRY_COUNT = 5;
 
-            for (int i1 = 1; i1 <= RETRY_COUNT; i1++)
+            for (int attempt = 1; attempt <= RETRY_COUNT; attempt++)
             {
                 // Each attempt starts from a new result, so nothing from an earlier attempt
                 // carries over.

@@ -112,7 +112,7 @@ namespace MDBaaSCommonLib.Text
                         }
 
                         bool isFinishable = false;
-                        int pRIGHT = 0;
+                        int trailingQuoteCount = 0;
                         string trimR = tempOneCSV.TrimEnd(TRIM_CHARS);
                         for (int j = trimR.Length - 1; j >= 0; j--)
                         {
@@ -120,19 +120,19 @@ namespace MDBaaSCommonLib.Text
                             {
                                 break;
                             }
-                            pRIGHT++;
+                            trailingQuoteCount++;
                         }
                         // An odd run of trailing quotes closes a field: for a piece ending in
                         // abc""" the run is 3, one closing quote plus one escaped pair.
                         // A piece of quotes alone, such as the " before a value starting with a
                         // comma, only opens a field: it is the opening quote and escaped pairs.
-                        if (pRIGHT % 2 == 1 && pRIGHT < tempOneCSV.Trim(TRIM_CHARS).Length)
+                        if (trailingQuoteCount % 2 == 1 && trailingQuoteCount < tempOneCSV.Trim(TRIM_CHARS).Length)
                         {
                             isFinishable = true;
                         }
                         // A field of exactly "" is an empty quoted value, so it opens and closes
                         // at once.
-                        if (pRIGHT == 2 && pRIGHT == tempOneCSV.Trim(TRIM_CHARS).Length)
+                        if (trailingQuoteCount == 2 && trailingQuoteCount == tempOneCSV.Trim(TRIM_CHARS).Length)
                         {
                             isContinuable = true;
                             isFinishable = true;

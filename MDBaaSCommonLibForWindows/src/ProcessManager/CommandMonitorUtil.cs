@@ -34,21 +34,21 @@ namespace MDBaaSCommonLibForWindows.ProcessManager
         public static async System.Threading.Tasks.Task<List<string>> CommandProcessStartAndGetResultByWaiting(string filename, string arguments, List<string> stdin)
         {
             //コマンドが処理終了し、標準出力の結果を返却するまで待機する
-            CommandMonitorWorker cwmd = new CommandMonitorWorker(filename, arguments);
+            CommandMonitorWorker worker = new CommandMonitorWorker(filename, arguments);
             // WriteIntoStdin only queues lines, and the writer thread started here sends them on
             // its next pass, then closes the command's input. Lines still queued once the command
             // has closed its input are dropped.
-            cwmd.Execute();
-            cwmd.WriteIntoStdin(stdin);
-            cwmd.CloseStdinAfterWriting();
+            worker.Execute();
+            worker.WriteIntoStdin(stdin);
+            worker.CloseStdinAfterWriting();
 
             // Polling runs on a thread-pool thread so the awaiting thread, such as the UI
             // dispatcher, is not blocked while the command runs.
-            await System.Threading.Tasks.Task.Run(() => { return cwmd.WaitUntilProcessHasExited(); });
+            await System.Threading.Tasks.Task.Run(() => { return worker.WaitUntilProcessHasExited(); });
 
             // The reader thread has finished, so this returns the whole output, and the buffer is
             // emptied by this call.
-            return cwmd.ReadFromStdout();
+            return worker.ReadFromStdout();
         }
     }
 

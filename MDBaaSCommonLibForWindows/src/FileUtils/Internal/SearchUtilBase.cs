@@ -13,7 +13,7 @@ namespace MDBaaSCommonLibForWindows.FileUtils.Internal
     /// </summary>
     public abstract class SearchUtilBase
     {
-        private List<string> __IgnorePathPatternUtil;
+        private List<string> __IgnoreDirRegexPatternList;
         public event onFoundTargetFileOrDir OnFoundTarget;
         public event onFinishSearchFileOrDir OnFinishSearch;
 
@@ -25,11 +25,11 @@ namespace MDBaaSCommonLibForWindows.FileUtils.Internal
         {
             get
             {
-                if (__IgnorePathPatternUtil == null)
+                if (__IgnoreDirRegexPatternList == null)
                 {
-                    __IgnorePathPatternUtil = IgnorePathPatternUtil.CreateDefaultIgnoreDirRegexPatternList();
+                    __IgnoreDirRegexPatternList = IgnorePathPatternUtil.CreateDefaultIgnoreDirRegexPatternList();
                 }
-                return __IgnorePathPatternUtil;
+                return __IgnoreDirRegexPatternList;
             }
         }
 
