@@ -114,6 +114,7 @@ namespace MDBaaSCommonLib.Text
                         bool isFinishable = false;
                         int trailingQuoteCount = 0;
                         string trimR = tempOneCSV.TrimEnd(TRIM_CHARS);
+                        string trimmed = tempOneCSV.Trim(TRIM_CHARS);
                         for (int j = trimR.Length - 1; j >= 0; j--)
                         {
                             if (trimR[j] != '\"')
@@ -126,13 +127,13 @@ namespace MDBaaSCommonLib.Text
                         // abc""" the run is 3, one closing quote plus one escaped pair.
                         // A piece of quotes alone, such as the " before a value starting with a
                         // comma, only opens a field: it is the opening quote and escaped pairs.
-                        if (trailingQuoteCount % 2 == 1 && trailingQuoteCount < tempOneCSV.Trim(TRIM_CHARS).Length)
+                        if (trailingQuoteCount % 2 == 1 && trailingQuoteCount < trimmed.Length)
                         {
                             isFinishable = true;
                         }
                         // A field of exactly "" is an empty quoted value, so it opens and closes
                         // at once.
-                        if (trailingQuoteCount == 2 && trailingQuoteCount == tempOneCSV.Trim(TRIM_CHARS).Length)
+                        if (trailingQuoteCount == 2 && trailingQuoteCount == trimmed.Length)
                         {
                             isContinuable = true;
                             isFinishable = true;
@@ -146,8 +147,7 @@ namespace MDBaaSCommonLib.Text
                                 tempCSV = string.Empty;
                                 // Removes exactly one enclosing quote at each end, then unescapes
                                 // each pair; a field that closes holds at least two quotes.
-                                string quoted = tempOneCSV.Trim(TRIM_CHARS);
-                                tempOneCSV = quoted.Substring(1, quoted.Length - 2).Replace("\"\"", "\"");
+                                tempOneCSV = trimmed.Substring(1, trimmed.Length - 2).Replace("\"\"", "\"");
                             }
                             else
                             {
